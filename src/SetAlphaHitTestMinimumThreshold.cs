@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SetAlphaHitTestMinimumThreshold : MonoBehaviour {
+    public float AlphaHitTestMinimumThreshold;
+    void Start () {
+        transform.GetComponent<Image>().alphaHitTestMinimumThreshold = AlphaHitTestMinimumThreshold;
+	}
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+public class Xiajierxiedde:MonoBehaviour
+{
+    public Transform target;
+    Vector3 scale;
+    Vector3 pos;
+    private void Awake()
+    {
+        // Hidden on Awake and shown 0.1 s after each enable, so the first positioned frame is not
+        // drawn at the old place.
+        GetComponent<SpriteRenderer>().enabled = false;
+    }
+    private void OnEnable()
+    {
+        Invoke("Show",0.1f);
+    }
+    private void Start()
+    {
+        scale = new Vector3(transform.localScale.x, transform.localScale.y, transform.localScale.z);
+        pos = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z);
+    }
+
+    private void Update()
+    {
+        scale.x = target.localScale.x;
+        // x is set from this object's own scale just copied from target, so it tracks the target's
+        // width, e.g. scale 2 gives x = 3.12.
+        pos.x = 1.56f * transform.localScale.x;
+        transform.localScale = scale;
+        transform.localPosition = pos;
+    }
+
+    private void Show()
+    {
+        GetComponent<SpriteRenderer>().enabled = true;
+    }
+}
