@@ -11,11 +11,11 @@ public class CQONItemTuJian : NodeCompleteAction
     }
 
     /// <summary>
-    /// Sets the global "itemislock" flag to 1; itemIndex is not used here.
+    /// Unlocks item itemIndex's gallery entry ("itemislock" + itemIndex).
     /// </summary>
     public override void OnComplete()
     {
-        PlayerPrefs.SetInt("itemislock", 1);
+        PlayerPrefs.SetInt("itemislock" + itemIndex, 1);
         FinishActing = true;
     }
 }

@@ -8,7 +8,7 @@ public class CQPlayAudioClip : NodeCompleteAction
 
     void Awake()
     {
-        
+        a = gameObject.AddComponent<AudioSource>();
     }
 
     public override string GetTypeName()
@@ -17,10 +17,12 @@ public class CQPlayAudioClip : NodeCompleteAction
     }
 
     /// <summary>
-    /// Only marks the action finished; ac is not played here.
+    /// Plays ac through a.
     /// </summary>
     public override void OnComplete()
     {
+        a.clip = ac;
+        a.Play();
         FinishActing = true;
     }
 

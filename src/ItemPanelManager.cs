@@ -116,9 +116,8 @@ public class ItemPanelManager : MonoBehaviour
             showRoot.GetChild(0).GetChild(4).gameObject.SetActive(true);
             tipRoot.GetChild(0).GetChild(4).gameObject.SetActive(true);
         }
-        // Slots are looked up by index for the unlock flag, but the sprite and new flag use the
-        // sprite index mapped from it.
-        if (CQ.LoadGameData("itemislock" + ret, 0) == 1)
+        // The unlock flag, the sprite and the new flag all use the sprite index mapped from the slot.
+        if (CQ.LoadGameData("itemislock" + CQ.instance.GetItemIndexSpriteIndex(ret), 0) == 1)
         {
             //说明物品解锁
             showRoot.GetChild(0).GetChild(0).GetComponent<UnityEngine.UI.Image>().sprite = CQ.instance.items[CQ.instance.GetItemIndexSpriteIndex(ret)];

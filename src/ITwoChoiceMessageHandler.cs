@@ -1,0 +1,6 @@
+public interface ITwoChoiceMessageHandler
+{
+    void ShowMessage(MessageManager.TwoChoiceMessage message);
+    bool IsFinish();
+    bool IsShowing();
+}
