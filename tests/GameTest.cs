@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -22,7 +24,24 @@ public abstract class GameTest
     /// <summary>A node whose completions are counted.</summary>
     protected static Counter Node(string name = "Node") => new GameObject(name, typeof(NodeController)).AddComponent<Counter>();
 
-    protected static T Make<T>(string name = "Test") where T : Component => new GameObject(name).AddComponent<T>();
+    protected static T Make<T>(string name = "Test", bool active = true) where T : Component
+    {
+        var go = new GameObject(name);
+        go.SetActive(active);
+        return go.AddComponent<T>();
+    }
+
+    /// <summary>Gives each empty public object, transform, component or asset field of c a new one.</summary>
+    protected static T Fill<T>(T c) where T : Component
+    {
+        foreach (FieldInfo f in typeof(T).GetFields().Where(f => typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType) && f.GetValue(c) is null))
+        {
+            Type t = f.FieldType;
+            var go = new GameObject(f.Name, t == typeof(RectTransform) ? new[] { t } : new Type[0]);
+            f.SetValue(c, t == typeof(GameObject) ? go : typeof(Transform).IsAssignableFrom(t) ? go.transform : typeof(Component).IsAssignableFrom(t) ? go.AddComponent(t) : Activator.CreateInstance(t));
+        }
+        return c;
+    }
 }
 
 public class Counter : NodeCompleteAction
