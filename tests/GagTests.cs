@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using static DemoScene;
+using static GameLanguageManager.SupportedLanguage;
 
 public class GagTests : GameTest
 {
@@ -14,7 +15,7 @@ public class GagTests : GameTest
         CQUseItem use = null;
         Load(() => use = Make<CQUseItem>("Target"));
         Counter small = Node("Small"), done = Node("Done");
-        (use.itemIndex, use.daishiyongcishu, use.SmallAfterFinish, use.ActionAfterFinish) = (1, 2, small.GetComponent<NodeController>(), done.GetComponent<NodeController>());
+        (use.itemIndex, use.daishiyongcishu, use.SmallAfterFinish, use.ActionAfterFinish) = (1, 2, small.controller, done.controller);
         BagCon bag = BagCon.instance;
         bag.items.AddRange(new[] { 0, 1 });
         void Drop(int selected)
@@ -42,7 +43,7 @@ public class GagTests : GameTest
         CQtuozhuangToPoint drag = null;
         Load(() => drag = Make<CQtuozhuangToPoint>("Drag"));
         Counter done = Node();
-        (drag.toPoint, drag.ActionAfterFinish) = (new Vector2(2, 0), done.GetComponent<NodeController>());
+        (drag.toPoint, drag.ActionAfterFinish) = (new Vector2(2, 0), done.controller);
         Host.Frame();
         foreach (float x in new[] { 732f, 924f })
         {
@@ -67,18 +68,18 @@ public class GagTests : GameTest
             draw.targetisSelf.SetActive(false);
         });
         Counter done = Node();
-        (draw.toPoint, draw.ActionAfterFinish) = (new Vector2(2, 0), done.GetComponent<NodeController>());
+        (draw.toPoint, draw.ActionAfterFinish) = (new Vector2(2, 0), done.controller);
         Host.Frame();
         Host.Press(new Vector2(540, 960), draw.gameObject);
-        Assert.False(draw.line.gameObject.activeSelf);
+        Assert.False(On(draw.line));
         draw.targetisSelf.SetActive(true);
         Host.Press(new Vector2(540, 960), draw.gameObject);
         Host.Move(new Vector2(924, 960));
         Host.Frame();
-        Assert.Equal((true, draw.transform), (draw.line.gameObject.activeSelf, draw.line.transform.parent));
+        Assert.Equal((true, draw.transform), (On(draw.line), draw.line.transform.parent));
         Assert.Equal(2, draw.line.transform.position.x, 0.001f);
         Host.Release(new Vector2(924, 960), draw.gameObject);
-        Assert.Equal((1, false, Vector3.zero), (done.count, draw.line.gameObject.activeSelf, draw.line.transform.localPosition));
+        Assert.Equal((1, false, Vector3.zero), (done.count, On(draw.line), draw.line.transform.localPosition));
     }
 
     [Fact]
@@ -90,7 +91,7 @@ public class GagTests : GameTest
         {
             move = Fill(Make<GameMoveCon>("Move"));
             views = new[] { Node("View0"), Node("View1"), Node("View2") };
-            move.nc = views.Select(v => v.GetComponent<NodeController>()).ToArray();
+            move.nc = views.Select(v => v.controller).ToArray();
         });
         Host.SetScreen(1080, 2160);
         Host.Frame();
@@ -144,10 +145,10 @@ public class GagTests : GameTest
         }).Resolve<GameLanguageManager>();
         string Shown() => text.GetComponent<Text>().text + tmp.GetComponent<TMP_Text>().text + (objects.Chinese.activeSelf ? "C" : "") + (objects.English.activeSelf ? "E" : "") + (objects.Japanese.activeSelf ? "J" : "");
         Assert.Equal("你好你好C", Shown());
-        change.supportedLanguage = GameLanguageManager.SupportedLanguage.English;
+        change.supportedLanguage = English;
         change.ChangeGameLanguageOnClicked();
-        Assert.Equal((GameLanguageManager.SupportedLanguage.English, "HelloHelloE"), (glm.CurrentLanguage, Shown()));
-        change.supportedLanguage = GameLanguageManager.SupportedLanguage.Japanese;
+        Assert.Equal((English, "HelloHelloE"), (glm.CurrentLanguage, Shown()));
+        change.supportedLanguage = Japanese;
         change.ChangeGameLanguageOnClicked();
         Assert.Equal("こんにちはこんにちはJ", Shown());
     }

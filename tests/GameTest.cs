@@ -2,7 +2,9 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -19,6 +21,24 @@ public abstract class GameTest
     {
         Host.Reset();
         Console.SetOut(log);
+    }
+
+    /// <summary>How often the log holds text.</summary>
+    protected int Count(string text) => Regex.Matches(log.ToString(), Regex.Escape(text)).Count;
+
+    protected static bool On(Component c) => c.gameObject.activeSelf;
+
+    protected static string TextOf(Transform t) => t.GetComponent<Text>().text;
+
+    /// <summary>Makes each missing object on the path under root, with the given components.</summary>
+    protected static GameObject At(GameObject root, string path, params Type[] components)
+    {
+        foreach (string name in path.Split('/'))
+        {
+            Transform child = root.transform.Find(name);
+            root = child ? child.gameObject : DemoScene.Child(root, name, components);
+        }
+        return root;
     }
 
     /// <summary>A node whose completions are counted.</summary>
@@ -47,6 +67,13 @@ public abstract class GameTest
 public class Counter : NodeCompleteAction
 {
     public int count;
+    public NodeController controller => GetComponent<NodeController>();
     public override string GetTypeName() => "test/count";
     public override void OnComplete() => count++;
+}
+
+public class Enables : MonoBehaviour
+{
+    public int count;
+    void OnEnable() => count++;
 }

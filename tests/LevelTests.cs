@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
@@ -13,7 +12,6 @@ public class LevelTests : GameTest
     static Transform Panels => GameObject.Find("UICanvas").transform.GetChild(1);
     static GameObject WinOrDie => Panels.GetChild(1).Find("WinOrDie").gameObject;
     static Transform LevelRoot => GameObject.Find("SceneCanvas").transform.GetChild(1);
-    int Count(string text) => Regex.Matches(log.ToString(), Regex.Escape(text)).Count;
 
     [Fact]
     public void StartInjectsSingleServicesAndLevelManagerHoldsTheLevelAssets()
@@ -36,13 +34,13 @@ public class LevelTests : GameTest
         var page = Panels.GetChild(0).GetComponent<SelectPageManager>();
         CQ.SaveGameDic("starislock21", 1);
         page.InitSelectPage(8);
-        Assert.Equal(new[] { false, false, false, true }, new[] { 0, 1, 2, 7 }.Select(i => page.transform.GetChild(i).gameObject.activeSelf));
-        Assert.Equal(new[] { false, true, false, false }, new[] { 0, 1, 2, 3 }.Select(i => page.transform.Find("Stars4").GetChild(i).GetChild(0).gameObject.activeSelf));
-        Assert.Equal("第 8 关", page.transform.GetChild(6).GetComponent<Text>().text);
+        Assert.Equal(new[] { false, false, false, true }, new[] { 0, 1, 2, 7 }.Select(i => On(page.transform.GetChild(i))));
+        Assert.Equal(new[] { false, true, false, false }, new[] { 0, 1, 2, 3 }.Select(i => On(page.transform.Find("Stars4").GetChild(i).GetChild(0))));
+        Assert.Equal("第 8 关", TextOf(page.transform.GetChild(6)));
         Assert.Equal(8, page.transform.GetChild(3).GetComponent<LoadLevelSceneAction>().levelId);
         page.InitSelectPage(25);
-        Assert.DoesNotContain(new[] { 0, 1, 2, 7 }, i => page.transform.GetChild(i).gameObject.activeSelf);
-        Assert.True(page.gameObject.activeSelf);
+        Assert.DoesNotContain(new[] { 0, 1, 2, 7 }, i => On(page.transform.GetChild(i)));
+        Assert.True(On(page));
     }
 
     [Fact]
@@ -56,8 +54,8 @@ public class LevelTests : GameTest
         Panels.GetChild(0).GetComponent<SelectPageManager>().InitSelectPage(1);
         Panels.GetChild(0).GetChild(3).GetComponent<Button>().onClick.Invoke();
         Assert.Equal("Level1(Clone)", LevelRoot.GetChild(0).name);
-        Assert.False(Panels.GetChild(0).gameObject.activeSelf);
-        Assert.True(Panels.GetChild(1).gameObject.activeSelf);
+        Assert.False(On(Panels.GetChild(0)));
+        Assert.True(On(Panels.GetChild(1)));
         container.Resolve<LevelManager>().NextLevel();
         Assert.Equal("Level2(Clone)", LevelRoot.GetChild(0).name);
         Assert.Equal(1, LevelRoot.childCount);
@@ -153,7 +151,7 @@ public class LevelTests : GameTest
         Host.Frame(179 * 32);
         WinOrDie.SetActive(true);
         Assert.Equal(1, Count("[ad] interstitial shown"));
-        Assert.False(WinOrDie.transform.Find("LookAD").gameObject.activeSelf);
+        Assert.False(On(WinOrDie.transform.Find("LookAD")));
         WinOrDie.SetActive(false);
         Host.Frame(32);
         WinOrDie.SetActive(true);
@@ -163,14 +161,8 @@ public class LevelTests : GameTest
         WinOrDie.SetActive(false);
         WinOrDie.SetActive(true);
         Assert.Equal(2, Count("[ad] interstitial shown"));
-        Assert.True(WinOrDie.transform.Find("LookAD").gameObject.activeSelf);
+        Assert.True(On(WinOrDie.transform.Find("LookAD")));
         WinOrDie.GetComponent<CQWinOrDiePanel>().OnLookADButtonClicked();
-        Assert.True(WinOrDie.transform.Find("TipPanel").gameObject.activeSelf);
+        Assert.True(On(WinOrDie.transform.Find("TipPanel")));
     }
-}
-
-public class Enables : MonoBehaviour
-{
-    public int count;
-    void OnEnable() => count++;
 }

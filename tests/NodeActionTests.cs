@@ -11,7 +11,7 @@ public class NodeActionTests : GameTest
     {
         Counter now = Node(), later = now.gameObject.AddComponent<Counter>();
         later.StartDelay = 1;
-        now.GetComponent<NodeController>().CheckCompletion();
+        now.controller.CheckCompletion();
         Assert.Equal((1, 0), (now.count, later.count));
         Host.Frame(31);
         Assert.Equal(0, later.count);
@@ -27,8 +27,8 @@ public class NodeActionTests : GameTest
         DemoScene.Load(() =>
         {
             sw = Node("Switch").gameObject.AddComponent<CQONOFF>();
-            sw.onAfterFinish = (on = Node("On")).GetComponent<NodeController>();
-            sw.offAfterFinish = (off = Node("Off")).GetComponent<NodeController>();
+            sw.onAfterFinish = (on = Node("On")).controller;
+            sw.offAfterFinish = (off = Node("Off")).controller;
         });
         NodeController node = sw.GetComponent<NodeController>();
         node.CheckCompletion();
@@ -44,8 +44,8 @@ public class NodeActionTests : GameTest
     {
         Counter node = Node(), after = Node("After");
         CqTimeAction timer = node.gameObject.AddComponent<CqTimeAction>();
-        (timer.time, timer.ActionAfterFinish) = (1, after.GetComponent<NodeController>());
-        node.GetComponent<NodeController>().CheckCompletion();
+        (timer.time, timer.ActionAfterFinish) = (1, after.controller);
+        node.controller.CheckCompletion();
         Host.Frame(31);
         Assert.Equal(0, after.count);
         Host.Frame();

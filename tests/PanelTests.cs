@@ -1,13 +1,12 @@
 using System.Linq;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using static DemoScene;
+using static GameLanguageManager.SupportedLanguage;
 
 public class PanelTests : GameTest
 {
-    int Count(string text) => Regex.Matches(log.ToString(), Regex.Escape(text)).Count;
 
     [Fact]
     public void PagesTurnBySwipeArrowsAndLevelWithLabelsInEachLanguage()
@@ -15,15 +14,14 @@ public class PanelTests : GameTest
         PageHuaDong pages = null;
         var container = Load(() =>
         {
-            GameObject menu = new GameObject("Menu"), holder = Child(menu, "Holder");
-            pages = Child(holder, "Pages").AddComponent<PageHuaDong>();
-            Child(holder, "Overlay").SetActive(false);
-            for (int i = 0; i < 3; i++) Child(pages.gameObject, "Page" + i, typeof(CanvasGroup), typeof(Image)).SetActive(i == 0);
+            GameObject menu = new GameObject("Menu");
+            pages = At(menu, "Holder/Pages").AddComponent<PageHuaDong>();
+            At(menu, "Holder/Overlay").SetActive(false);
+            for (int i = 0; i < 3; i++) At(pages.gameObject, "Page" + i, typeof(CanvasGroup), typeof(Image)).SetActive(i == 0);
             (pages.pageSize, pages.l, pages.indexGameObjectType) = (3, 100, PageHuaDong.IndexGameObjectType.Text);
-            pages.IndexGameObject = Child(menu, "Index").transform;
-            Child(pages.IndexGameObject.gameObject, "Label", typeof(Text));
-            (pages.LeftArrow, pages.RightArrow, pages.UICamera) = (Child(menu, "Left"), Child(menu, "Right"), Child(menu, "UICamera", typeof(Camera)).GetComponent<Camera>());
-            pages.SetPanel = pages.AboutPanel = pages.StartPanel = pages.EndPanel = pages.ItemPanel = Child(menu, "Closed");
+            pages.IndexGameObject = At(menu, "Index/Label", typeof(Text)).transform.parent;
+            (pages.LeftArrow, pages.RightArrow, pages.UICamera) = (At(menu, "Left"), At(menu, "Right"), At(menu, "UICamera", typeof(Camera)).GetComponent<Camera>());
+            pages.SetPanel = pages.AboutPanel = pages.StartPanel = pages.EndPanel = pages.ItemPanel = At(menu, "Closed");
             pages.SetPanel.SetActive(false);
         });
         Text label = pages.IndexGameObject.GetChild(0).GetComponent<Text>();
@@ -39,10 +37,10 @@ public class PanelTests : GameTest
         Host.Release(new Vector2(500, 960));
         Host.Frame();
         Assert.Equal((2, false), (pages.nowPage, pages.RightArrow.activeSelf));
-        container.Resolve<GameLanguageManager>().CurrentLanguage = GameLanguageManager.SupportedLanguage.English;
+        container.Resolve<GameLanguageManager>().CurrentLanguage = English;
         pages.MoveAction(true);
         Assert.Equal("Page 2", label.text);
-        container.Resolve<GameLanguageManager>().CurrentLanguage = GameLanguageManager.SupportedLanguage.Japanese;
+        container.Resolve<GameLanguageManager>().CurrentLanguage = Japanese;
         pages.MoveAction(true);
         Assert.Equal("その一", label.text);
         container.Resolve<LevelManager>().nowlevel = 7;
@@ -60,21 +58,12 @@ public class PanelTests : GameTest
             GameObject panel = new GameObject("TipPanel");
             panel.SetActive(false);
             tips = panel.AddComponent<CQTipPanelManager>();
-            Child(panel, "TipNotFound");
-            Child(panel, "PromptPanel").SetActive(false);
-            tips.root = Child(panel, "Root");
-            GameObject tip = Child(tips.root, "tip"), strategy;
-            Child(tip, "Text", typeof(Text));
-            Child(tip, "Cover");
-            Child(tips.root, "Gap");
-            Child(strategy = Child(tips.root, "strategy"), "Icon");
-            GameObject button = Child(strategy, "Button");
-            Child(button, "Lock");
-            Child(button, "Label", typeof(MultiLanguageTextController), typeof(Text));
-            tips.StrategyPanel = Child(panel, "StrategyPanel");
-            Child(tips.StrategyPanel, "Close");
-            Child(Child(tips.StrategyPanel, "Frame"), "tipImage", typeof(Image));
-            Child(tips.StrategyPanel, "tipText", typeof(Text));
+            foreach (string path in new[] { "TipNotFound", "PromptPanel", "Root/tip/Text", "Root/tip/Cover", "Root/Gap", "Root/strategy/Icon", "Root/strategy/Button/Lock", "Root/strategy/Button/Label", "StrategyPanel/Close", "StrategyPanel/Frame/tipImage", "StrategyPanel/tipText" })
+            {
+                At(panel, path, typeof(Image), typeof(Text), typeof(MultiLanguageTextController));
+            }
+            panel.transform.Find("PromptPanel").gameObject.SetActive(false);
+            (tips.root, tips.StrategyPanel) = (panel.transform.Find("Root").gameObject, panel.transform.Find("StrategyPanel").gameObject);
         }).Resolve<LevelManager>();
         lm.nowlevel = 1;
         tips.gameObject.SetActive(true);
@@ -82,13 +71,13 @@ public class PanelTests : GameTest
         GameObject cover = root.Find("tip/Cover").gameObject, lockIcon = root.Find("strategy/Button/Lock").gameObject;
         Text label = root.Find("strategy/Button/Label").GetComponent<Text>();
         TipInfo info = Resources.Load<TipInfo>("Tips/1");
-        Assert.Equal((true, true, "获得攻略", info.texts_cn[0]), (cover.activeSelf, lockIcon.activeSelf, label.text, root.Find("tip/Text").GetComponent<Text>().text));
+        Assert.Equal((true, true, "获得攻略", info.texts_cn[0]), (cover.activeSelf, lockIcon.activeSelf, label.text, TextOf(root.Find("tip/Text"))));
         tips.OnTipOrStrategyButtonClicked("Strategy");
-        Assert.True(tips.transform.Find("PromptPanel").gameObject.activeSelf);
+        Assert.True(On(tips.transform.Find("PromptPanel")));
         tips.OnTipOrStrategyButtonClicked("Tip");
         Assert.Equal((false, 1, 1, 1), (cover.activeSelf, CQ.LoadGameData("Level1TipUnlock"), Count("[event] 查看关卡1提示"), Count("[event] 查看关卡提示")));
         tips.OnTipOrStrategyButtonClicked("Strategy");
-        Assert.Equal((true, info.texts_cn[1], 1), (tips.StrategyPanel.activeSelf, tips.StrategyPanel.transform.Find("tipText").GetComponent<Text>().text, CQ.LoadGameData("Level1StrategyUnlock")));
+        Assert.Equal((true, info.texts_cn[1], 1), (tips.StrategyPanel.activeSelf, TextOf(tips.StrategyPanel.transform.Find("tipText")), CQ.LoadGameData("Level1StrategyUnlock")));
         Assert.Equal((1, 1, 1), (Count("[event] 玩家观看激励视频"), Count("[event] 查看关卡1攻略"), Count("[event] 查看关卡攻略")));
         tips.gameObject.SetActive(false);
         tips.gameObject.SetActive(true);
@@ -98,13 +87,13 @@ public class PanelTests : GameTest
         lm.nowlevel = 2;
         tips.gameObject.SetActive(false);
         tips.gameObject.SetActive(true);
-        Assert.Equal((true, false), (tips.transform.Find("TipNotFound").gameObject.activeSelf, tips.root.activeSelf));
+        Assert.Equal((true, false), (On(tips.transform.Find("TipNotFound")), tips.root.activeSelf));
     }
 
     /// <summary>
-    /// A gallery panel as the managers walk it: slot template at root child 0 (back, picture, new
-    /// badge, each with an image child), show and tip boxes (picture, text, -, arrow, arrow, title or ad button), a new marker;
-    /// three rows, and CQ slots 0, 1, 2 mapped to pictures 1, 0, 2.
+    /// A gallery as the managers walk it: slot template at root child 0 (back, picture, new badge),
+    /// show and tip boxes (picture, text, -, arrow, arrow, title or ad button), a new marker; three
+    /// rows, and CQ slots 0, 1, 2 mapped to pictures 1, 0, 2.
     /// </summary>
     static dynamic Gallery<T>() where T : MonoBehaviour
     {
@@ -118,24 +107,21 @@ public class PanelTests : GameTest
             panel.SetActive(false);
             gallery = panel.AddComponent<T>();
             gallery.ts = new TextAsset("名称\t描述\t\t\t提示\nA\tdescA\t\t\thintA\nB\tdescB\t\t\thintB\nC\tdescC\t\t\thintC");
-            gallery.root = Child(panel, "Root").transform;
-            gallery.item = Child(gallery.root.gameObject, "Item", typeof(Image));
-            foreach (string name in new[] { "Back", "Picture", "New" }) Child(Child(gallery.item, name, typeof(Image)), "Image", typeof(Image));
-            gallery.item.SetActive(false);
-            gallery.showRoot = Child(panel, "Show").transform;
-            gallery.tipRoot = Child(panel, "Tip").transform;
-            foreach (GameObject box in new[] { Child(gallery.showRoot.gameObject, "Box"), Child(gallery.tipRoot.gameObject, "Box") })
+            foreach (string path in new[] { "Root/Item/Back", "Root/Item/Picture", "Root/Item/New" }.Concat(Enumerable.Range(0, 12).Select(i => (i < 6 ? "Show" : "Tip") + "/Box/" + i % 6)))
             {
-                for (int i = 0; i < 6; i++) Child(Child(box, "Part" + i, typeof(Image), typeof(Text)), "Title", typeof(Text));
+                At(panel, path + "/Image", typeof(Image), typeof(Text));
             }
-            gallery.cni = Child(panel, "Check").AddComponent<CQCheckNewItem>();
-            (gallery.cni.root, gallery.cni.newMark) = (gallery.root, Child(panel, "Mark"));
+            (gallery.root, gallery.showRoot, gallery.tipRoot) = (panel.transform.Find("Root"), panel.transform.Find("Show"), panel.transform.Find("Tip"));
+            gallery.item = panel.transform.Find("Root/Item").gameObject;
+            gallery.item.SetActive(false);
+            gallery.cni = At(panel, "Check").AddComponent<CQCheckNewItem>();
+            (gallery.cni.root, gallery.cni.newMark) = (gallery.root, At(panel, "Mark"));
         });
         return gallery;
     }
 
     /// <summary>Which of back, picture and new badge slot shows, as "1" or "0" each.</summary>
-    static string Slot(dynamic gallery, int slot) => string.Concat(Enumerable.Range(0, 3).Select(i => (bool)gallery.root.GetChild(slot + 1).GetChild(i).gameObject.activeSelf ? "1" : "0"));
+    static string Slot(dynamic gallery, int slot) => string.Concat(Enumerable.Range(0, 3).Select(i => On(((Transform)gallery.root).GetChild(slot + 1).GetChild(i)) ? "1" : "0"));
 
     [Fact]
     public void ItemGalleryShowsSlotsDetailsArrowsAndHints()
@@ -150,16 +136,16 @@ public class PanelTests : GameTest
         Assert.Same(CQ.instance.items[1], items.root.GetChild(1).GetChild(1).GetComponent<Image>().sprite);
         items.Click(items.root.Find("0"));
         Transform box = items.showRoot.GetChild(0);
-        Assert.Equal((true, "descA", "A", false), (items.showRoot.gameObject.activeSelf, box.GetChild(1).GetComponent<Text>().text, box.GetChild(5).GetChild(0).GetComponent<Text>().text, box.GetChild(4).gameObject.activeSelf));
+        Assert.Equal((true, "descA", "A", false), (On(items.showRoot), TextOf(box.GetChild(1)), TextOf(box.GetChild(5).GetChild(0)), On(box.GetChild(4))));
         Assert.Same(CQ.instance.items[1], box.GetChild(0).GetComponent<Image>().sprite);
         Assert.Equal((1, "110", true), (CQ.LoadGameData("newItemislock1"), Slot(items, 0), items.cni.newMark.activeSelf));
         items.LeftOrRightArrow(1);
         Transform tip = items.tipRoot.GetChild(0);
-        Assert.Equal((false, true, "未解锁", true), (items.showRoot.gameObject.activeSelf, items.tipRoot.gameObject.activeSelf, tip.GetChild(1).GetComponent<Text>().text, tip.GetChild(5).gameObject.activeSelf));
+        Assert.Equal((false, true, "未解锁", true), (On(items.showRoot), On(items.tipRoot), TextOf(tip.GetChild(1)), On(tip.GetChild(5))));
         items.OnLookADButtonClicked();
-        Assert.Equal(("提示:\nhintB", false, 1), (tip.GetChild(1).GetComponent<Text>().text, tip.GetChild(5).gameObject.activeSelf, CQ.LoadGameData("itemTipIsUnlock1")));
+        Assert.Equal(("提示:\nhintB", false, 1), (TextOf(tip.GetChild(1)), On(tip.GetChild(5)), CQ.LoadGameData("itemTipIsUnlock1")));
         items.LeftOrRightArrow(1);
-        Assert.Equal((false, true), (box.GetChild(3).gameObject.activeSelf, box.GetChild(4).gameObject.activeSelf));
+        Assert.Equal((false, true), (On(box.GetChild(3)), On(box.GetChild(4))));
         Assert.False(items.cni.newMark.activeSelf);
     }
 
@@ -172,12 +158,12 @@ public class PanelTests : GameTest
         Host.Frame();
         Assert.Equal(("000", "111"), (Slot(ends, 0), Slot(ends, 1)));
         ends.Click(ends.root.Find("1"));
-        Assert.Equal(("descB", 1, "110", false), (ends.showRoot.GetChild(0).GetChild(1).GetComponent<Text>().text, CQ.LoadGameData("newendislock0"), Slot(ends, 1), ends.cni.newMark.activeSelf));
+        Assert.Equal(("descB", 1, "110", false), (TextOf(ends.showRoot.GetChild(0).GetChild(1)), CQ.LoadGameData("newendislock0"), Slot(ends, 1), ends.cni.newMark.activeSelf));
         ends.LeftOrRightArrow(-1);
         Transform tip = ends.tipRoot.GetChild(0);
-        Assert.Equal(("未解锁", true, false), (tip.GetChild(1).GetComponent<Text>().text, tip.GetChild(5).gameObject.activeSelf, tip.GetChild(4).gameObject.activeSelf));
+        Assert.Equal(("未解锁", true, false), (TextOf(tip.GetChild(1)), On(tip.GetChild(5)), On(tip.GetChild(4))));
         ends.OnLoockADbuttonClicked();
-        Assert.Equal(("提示:\nhintA", 1), (tip.GetChild(1).GetComponent<Text>().text, CQ.LoadGameData("endTipIsUnlock0")));
+        Assert.Equal(("提示:\nhintA", 1), (TextOf(tip.GetChild(1)), CQ.LoadGameData("endTipIsUnlock0")));
     }
 
     [Fact]
@@ -186,7 +172,7 @@ public class PanelTests : GameTest
         ItemPanelManager items = Gallery<ItemPanelManager>();
         Counter node = Node();
         node.gameObject.AddComponent<CQONItemTuJian>().itemIndex = 0;
-        node.GetComponent<NodeController>().CheckCompletion();
+        node.controller.CheckCompletion();
         items.gameObject.SetActive(true);
         Host.Frame();
         Assert.Equal(("000", "111"), (Slot(items, 0), Slot(items, 1)));
