@@ -71,13 +71,13 @@ namespace UnityEngine
             {
                 frame++;
                 Time.time += Time.deltaTime;
-                List<MonoBehaviour> live = objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList();
-                foreach (MonoBehaviour b in live.Where(b => b.live && b.enabled && !b.started))
+                List<MonoBehaviour> behaviours = objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList();
+                foreach (MonoBehaviour b in behaviours.Where(b => b.live && b.enabled && !b.started))
                 {
                     b.started = true;
                     b.Call("Start");
                 }
-                foreach (MonoBehaviour b in live.Where(b => b.live && b.enabled && b.started)) b.Call("Update");
+                foreach (MonoBehaviour b in behaviours.Where(b => b.live && b.enabled && b.started)) b.Call("Update");
                 foreach (var i in invokes.Where(i => i.at <= Time.time).ToList())
                 {
                     invokes.Remove(i);
