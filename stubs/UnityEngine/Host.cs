@@ -85,12 +85,13 @@ namespace UnityEngine
                 }
                 foreach (Coroutine c in routines.ToList())
                 {
+                    if (!routines.Contains(c)) continue;
                     if (c.owner is not null && !c.owner.live) c.Stop();
                     else if (c.frame != frame && !(c.wait is YieldInstruction y && y.keepWaiting)) c.Next();
                 }
                 foreach (Tween t in DOTween.tweens.ToList())
                 {
-                    if (t.Step(Time.deltaTime)) DOTween.tweens.Remove(t);
+                    if (DOTween.tweens.Contains(t) && t.Step(Time.deltaTime)) DOTween.tweens.Remove(t);
                 }
                 Input.down = Input.up = false;
             }
