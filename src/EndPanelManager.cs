@@ -86,6 +86,7 @@ public class EndPanelManager : MonoBehaviour
                 root.GetChild(i).GetChild(2).gameObject.SetActive(false);
             }            
         }
+        cni.CheckNew();
     }
 
     int NowIndex;

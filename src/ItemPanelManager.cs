@@ -90,6 +90,7 @@ public class ItemPanelManager : MonoBehaviour
             }
 
         }
+        cni.CheckNew();
     }
     public void Click(Transform tr)
     {

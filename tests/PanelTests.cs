@@ -129,10 +129,11 @@ public class PanelTests : GameTest
         ItemPanelManager items = Gallery<ItemPanelManager>();
         CQ.SaveGameDic("itemislock1", 1);
         CQ.SaveGameDic("itemislock2", 1);
+        items.cni.newMark.SetActive(false);
         items.gameObject.SetActive(true);
         Host.Frame();
         Assert.Equal(4, items.root.childCount);
-        Assert.Equal(("111", "000"), (Slot(items, 0), Slot(items, 1)));
+        Assert.Equal(("111", "000", true), (Slot(items, 0), Slot(items, 1), items.cni.newMark.activeSelf));
         Assert.Same(CQ.instance.items[1], items.root.GetChild(1).GetChild(1).GetComponent<Image>().sprite);
         items.Click(items.root.Find("0"));
         Transform box = items.showRoot.GetChild(0);
