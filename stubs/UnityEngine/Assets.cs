@@ -93,7 +93,8 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public float speed = 1;
-        readonly HashSet<string> triggers = new HashSet<string>();
+        // Runtime state: a copy made by Instantiate starts with no trigger set.
+        [NonSerialized] readonly HashSet<string> triggers = new HashSet<string>();
         public void SetTrigger(string name) => triggers.Add(name);
         public bool GetBool(string name) => triggers.Contains(name);
     }
