@@ -16,7 +16,11 @@ public class GameSceneManager
         Transform levelRoot = GameObject.Find("SceneCanvas").transform.GetChild(1);
         for (int i = levelRoot.childCount - 1; i >= 0; i--)
         {
-            Object.Destroy(levelRoot.GetChild(i).gameObject);
+            // Taken out first: the engine destroys at the end of the frame, and the new level must be
+            // child 0 of the level root when its OnEnables run (GengGaiUI reads it there).
+            Transform old = levelRoot.GetChild(i);
+            old.SetParent(null);
+            Object.Destroy(old.gameObject);
         }
         _container.InstantiatePrefab(sceneInfo.prefab, levelRoot);
     }
