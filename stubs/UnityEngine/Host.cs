@@ -18,6 +18,9 @@ namespace UnityEngine
         static bool loading;
         static int frame;
 
+        /// <summary>Every component script of the scene's objects.</summary>
+        internal static IEnumerable<MonoBehaviour> Behaviours() => objects.SelectMany(o => o.GetComponents<MonoBehaviour>());
+
         /// <summary>
         /// Builds a scene as the engine loads one: objects first, then Awake and OnEnable on every
         /// active component, lowest DefaultExecutionOrder first.
@@ -27,7 +30,7 @@ namespace UnityEngine
             loading = true;
             try { build(); }
             finally { loading = false; }
-            foreach (MonoBehaviour b in objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).OrderBy(b => b.GetType().GetCustomAttribute<DefaultExecutionOrder>()?.order ?? 0).ToList())
+            foreach (MonoBehaviour b in Behaviours().OrderBy(b => b.GetType().GetCustomAttribute<DefaultExecutionOrder>()?.order ?? 0).ToList())
             {
                 if (b.gameObject.activeInHierarchy) Enable(b);
             }
@@ -71,7 +74,7 @@ namespace UnityEngine
             {
                 frame++;
                 Time.time += Time.deltaTime;
-                List<MonoBehaviour> behaviours = objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList();
+                List<MonoBehaviour> behaviours = Behaviours().ToList();
                 foreach (MonoBehaviour b in behaviours.Where(b => b.live && b.enabled && !b.started))
                 {
                     b.started = true;

@@ -99,7 +99,7 @@ namespace Zenject
         void Awake()
         {
             Installers.ForEach(i => i.Install(Container));
-            foreach (MonoBehaviour b in Host.objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList()) Container.Inject(b);
+            foreach (MonoBehaviour b in Host.Behaviours().ToList()) Container.Inject(b);
             foreach (Type t in Container.Bound.Where(t => typeof(IInitializable).IsAssignableFrom(t)).ToList()) ((IInitializable)Container.Resolve(t)).Initialize();
         }
     }
