@@ -55,7 +55,7 @@ public class CQUseItem : NodeCompleteAction,IPointerEnterHandler,IPointerExitHan
             daishiyongcishu--;
         }
 
-        if (ActionAfterFinish != null)
+        if (ActionAfterFinish != null || daishiyongcishu > 0)
         {
             if (daishiyongcishu <= 0)
             {

@@ -31,8 +31,8 @@ public class EndPanelManager : MonoBehaviour
 
     void Start()
     {
-        // A trailing newline adds an empty last row, which would also get a slot.
-        string[] sp= ts.text.Split('\n');
+        // A trailing newline is trimmed first, so it adds no empty row and no slot.
+        string[] sp= ts.text.TrimEnd('\r', '\n').Split('\n');
         if (sp.Length > 1)
         {
             for (int i = 1; i < sp.Length; i++)

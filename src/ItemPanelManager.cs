@@ -31,7 +31,7 @@ public class ItemPanelManager : MonoBehaviour
         instance = this;
         // Row 0 of the text asset is a header and is skipped; each later row is tab-separated,
         // column 0 the name, 1 the description, 4 the hint.
-        string[] Line = ts.text.Split('\n');
+        string[] Line = ts.text.TrimEnd('\r', '\n').Split('\n');
         if (Line.Length > 1)
         {
             for (int i = 1; i < Line.Length; i++)

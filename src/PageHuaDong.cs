@@ -84,6 +84,7 @@ public class PageHuaDong : MonoBehaviour
                 float time1 = Time.time;
 
                 float deltaX = UICamera.ScreenToWorldPoint(Input.mousePosition).x;
+                Image[] raycastTargets = Array.FindAll(transform.GetComponentsInChildren<Image>(), i => i.raycastTarget);
 
                 // Follows the pointer each frame by the world-space x change since the last frame
                 // until release or an overlay opens.
@@ -96,8 +97,8 @@ public class PageHuaDong : MonoBehaviour
                             transform.GetChild(nowPage).position = new Vector2(transform.GetChild(nowPage).position.x + UICamera.ScreenToWorldPoint(Input.mousePosition).x - deltaX, transform.GetChild(nowPage).position.y);
                             deltaX = UICamera.ScreenToWorldPoint(Input.mousePosition).x;
 
-                            // Dragged pages stop taking raycasts so the release does not click a
-                            // button under the finger.
+                            // Dragged pages stop taking raycasts until the release, so the release
+                            // does not click a button under the finger.
                             foreach (var item in transform.GetComponentsInChildren<Image>())
                             {
                                 item.raycastTarget = false;
@@ -132,8 +133,12 @@ public class PageHuaDong : MonoBehaviour
                     //清除当前射线判定
                     transform.GetChild(nowPage).gameObject.SetActive(false);
                     transform.GetChild(nowPage).gameObject.SetActive(true);
+                    foreach (var item in raycastTargets)
+                    {
+                        item.raycastTarget = true;
+                    }
                 });
-            });
+            }).AddTo(this);
     }
 
     /// <summary>
@@ -284,9 +289,11 @@ public class PageHuaDong : MonoBehaviour
         if (nowPage == 0)
         {
             LeftArrow.SetActive(false);
+            RightArrow.SetActive(true);
         }
         else if (nowPage == pageSize - 1)
         {
+            LeftArrow.SetActive(true);
             RightArrow.SetActive(false);
         }
         else

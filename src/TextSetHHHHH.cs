@@ -7,7 +7,7 @@ public class TextSetHHHHH : MonoBehaviour
     void Start()
     {
         // Sets the font and size on Start, overriding what the Text had in the scene.
-        gameObject.GetComponent<Text>().font = new Font("Arial");
+        gameObject.GetComponent<Text>().font = Font.CreateDynamicFontFromOSFont("Arial", 50);
 
         this.gameObject.GetComponent<Text>().fontSize = 50;
 

@@ -23,9 +23,9 @@ public class Xiajierxiedde:MonoBehaviour
     private void Update()
     {
         scale.x = target.localScale.x;
-        // x is set from this object's own scale just copied from target, so it tracks the target's
-        // width, e.g. scale 2 gives x = 3.12.
-        pos.x = 1.56f * transform.localScale.x;
+        // x is set from the scale just copied from target, so it tracks the target's width in the
+        // same frame, e.g. scale 2 gives x = 3.12.
+        pos.x = 1.56f * scale.x;
         transform.localScale = scale;
         transform.localPosition = pos;
     }

@@ -17,8 +17,8 @@ public class PanelTests : GameTest
             GameObject menu = new GameObject("Menu");
             pages = At(menu, "Holder/Pages").AddComponent<PageHuaDong>();
             At(menu, "Holder/Overlay").SetActive(false);
-            for (int i = 0; i < 3; i++) At(pages.gameObject, "Page" + i, typeof(CanvasGroup), typeof(Image)).SetActive(i == 0);
-            (pages.pageSize, pages.l, pages.indexGameObjectType) = (3, 100, PageHuaDong.IndexGameObjectType.Text);
+            for (int i = 0; i < 2; i++) At(pages.gameObject, "Page" + i, typeof(CanvasGroup), typeof(Image)).SetActive(i == 0);
+            (pages.pageSize, pages.l, pages.indexGameObjectType) = (2, 100, PageHuaDong.IndexGameObjectType.Text);
             pages.IndexGameObject = At(menu, "Index/Label", typeof(Text)).transform.parent;
             (pages.LeftArrow, pages.RightArrow, pages.UICamera) = (At(menu, "Left"), At(menu, "Right"), At(menu, "UICamera", typeof(Camera)).GetComponent<Camera>());
             pages.SetPanel = pages.AboutPanel = pages.StartPanel = pages.EndPanel = pages.ItemPanel = At(menu, "Closed");
@@ -28,17 +28,17 @@ public class PanelTests : GameTest
         Host.Frame();
         Assert.Equal(("第一页", false), (label.text, pages.LeftArrow.activeSelf));
         pages.MoveAction(false);
-        Assert.Equal((1, "第二页", true, true), (pages.nowPage, label.text, pages.LeftArrow.activeSelf, pages.RightArrow.activeSelf));
-        Host.Press(new Vector2(800, 960));
+        Assert.Equal((1, "第二页", true, false), (pages.nowPage, label.text, pages.LeftArrow.activeSelf, pages.RightArrow.activeSelf));
+        Host.Press(new Vector2(500, 960));
         Host.Frame(10);
-        Host.Move(new Vector2(500, 960));
+        Host.Move(new Vector2(800, 960));
         Host.Frame();
-        Assert.Equal(-300 * 10f / 1920, pages.transform.GetChild(1).position.x, 0.001f);
-        Host.Release(new Vector2(500, 960));
+        Assert.Equal(300 * 10f / 1920, pages.transform.GetChild(1).position.x, 0.001f);
+        Host.Release(new Vector2(800, 960));
         Host.Frame();
-        Assert.Equal((2, false), (pages.nowPage, pages.RightArrow.activeSelf));
+        Assert.Equal((0, true, true), (pages.nowPage, pages.RightArrow.activeSelf, pages.GetComponentsInChildren<Image>()[1].raycastTarget));
         container.Resolve<GameLanguageManager>().CurrentLanguage = English;
-        pages.MoveAction(true);
+        pages.MoveAction(false);
         Assert.Equal("Page 2", label.text);
         container.Resolve<GameLanguageManager>().CurrentLanguage = Japanese;
         pages.MoveAction(true);
@@ -47,6 +47,8 @@ public class PanelTests : GameTest
         pages.gameObject.SetActive(false);
         pages.gameObject.SetActive(true);
         Assert.Equal((1, "その二"), (pages.nowPage, label.text));
+        Object.Destroy(pages.gameObject);
+        Host.Frame();
     }
 
     [Fact]

@@ -1,5 +1,5 @@
 // Stand-in for the UniRx library: reactive streams over the host's frames (EveryUpdate,
-// FromCoroutine), Where, Take, Subscribe, CompositeDisposable and Button.OnClickAsObservable.
+// FromCoroutine), Where, Take, Subscribe, AddTo, CompositeDisposable and Button.OnClickAsObservable.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -54,6 +54,12 @@ namespace UniRx
             foreach (IDisposable d in old) d.Dispose();
         }
         public void Dispose() => Clear();
+    }
+
+    sealed class DestroyTrigger : MonoBehaviour
+    {
+        internal readonly CompositeDisposable disposables = new CompositeDisposable();
+        void OnDestroy() => disposables.Dispose();
     }
 
     public static class Observable
@@ -113,6 +119,14 @@ namespace UniRx
         public static T AddTo<T>(this T disposable, CompositeDisposable container) where T : IDisposable
         {
             container.Add(disposable);
+            return disposable;
+        }
+
+        /// <summary>Disposes it when the component's object is destroyed.</summary>
+        public static T AddTo<T>(this T disposable, Component component) where T : IDisposable
+        {
+            DestroyTrigger trigger = component.GetComponent<DestroyTrigger>() ?? component.gameObject.AddComponent<DestroyTrigger>();
+            trigger.disposables.Add(disposable);
             return disposable;
         }
 

@@ -16,6 +16,8 @@ namespace UnityEngine
     public class Font : Object
     {
         public Font(string name) { this.name = name; }
+        /// <summary>A font drawn from the system's font of that name (headless: the name alone).</summary>
+        public static Font CreateDynamicFontFromOSFont(string fontname, int size) => new Font(fontname);
     }
 
     public class TextAsset : Object
