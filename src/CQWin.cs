@@ -9,13 +9,13 @@ using Zenject;
 public class CQWin : NodeCompleteAction
 {
     [Inject]
-    private SQLHandler _ch;
+    private SQLHandler _sqlHandler;
     [Inject]
     private GameSceneManager gsm;
     [Inject]
     private LevelManager lm;
 
-    bool isOk=false;
+    bool winPending=false;
     public int tujianIndex;
     public int starIndex;
 
@@ -26,7 +26,7 @@ public class CQWin : NodeCompleteAction
 
     public override void OnComplete()
     {
-        isOk = true;
+        winPending = true;
         // Blocks further bag interaction once a win begins.
         BagCon.instance.isCon = false;
         if (!BagCon.instance.duseDieOrWin)
@@ -34,7 +34,7 @@ public class CQWin : NodeCompleteAction
             SoundController.instance.PlaySoundEffect(SoundController.instance.acs[2], loop: false, 1);
             CQ.SaveGameDic("endislock" + tujianIndex, 1);
             CQ.SaveGameDic("starislock" + starIndex, 1);
-            isOk = false;
+            winPending = false;
             BagCon.instance.WinOrDieHidePanel();
             gsm.Win(tujianIndex);
             FinishActing = true;
@@ -50,9 +50,9 @@ public class CQWin : NodeCompleteAction
 
     private void Update()
     {
-        if(isOk && !BagCon.instance.duseDieOrWin)
+        if(winPending && !BagCon.instance.duseDieOrWin)
         {
-            isOk = false;
+            winPending = false;
             // Re-runs OnComplete after StartDelay, once the blocking state is released.
             Invoke("OnComplete", base.StartDelay);
         }

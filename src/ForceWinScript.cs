@@ -2,11 +2,11 @@ using Zenject;
 using UnityEngine;
 public class ForceWinScript:MonoBehaviour {
     [Inject]
-    GameSceneManager _glm;
+    GameSceneManager _gsm;
 
     public void WinGame()
     {
-        _glm.Win(0);
+        _gsm.Win(0);
         CQ.SaveGameDic("nowlockLevel", 25);
     }
 
