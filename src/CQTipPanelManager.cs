@@ -48,7 +48,7 @@ public class CQTipPanelManager : MonoBehaviour
         else root.transform.Find("strategy").GetChild(1).GetChild(1).gameObject.GetComponent<MultiLanguageTextController>().SetText(Resources.Load<MultiLanguageText>("Materials/MultiMat/获得攻略"));
 
         root.SetActive(true);
-        base.transform.Find("TipNotFound").gameObject.SetActive(false);
+        transform.Find("TipNotFound").gameObject.SetActive(false);
         StrategyPanel.SetActive(false);
         // A missing TipInfo asset surfaces as an exception when its texts are read, which switches
         // to the TipNotFound view.
@@ -57,12 +57,12 @@ public class CQTipPanelManager : MonoBehaviour
             TipInfo = Resources.Load<TipInfo>("Tips/" + _lm.nowlevel);
             root.SetActive(true);
             root.transform.Find("tip").GetChild(0).GetComponent<Text>().text = TipsInCurrentLanguage(TipInfo, _glm,0);
-            base.transform.Find("TipNotFound").gameObject.SetActive(false);
+            transform.Find("TipNotFound").gameObject.SetActive(false);
         }
         catch
         {
-            root.gameObject.SetActive(false);
-            base.transform.Find("TipNotFound").gameObject.SetActive(true);
+            root.SetActive(false);
+            transform.Find("TipNotFound").gameObject.SetActive(true);
         }
 
         // The default 0 treats a missing key as locked.
@@ -80,16 +80,16 @@ public class CQTipPanelManager : MonoBehaviour
     /// index 0 is the short tip; strategy texts start at 1. Unsupported languages return an empty
     /// string.
     /// </summary>
-    public static string TipsInCurrentLanguage(TipInfo TipInfo,GameLanguageManager _glm, int index)
+    public static string TipsInCurrentLanguage(TipInfo tipInfo,GameLanguageManager glm, int index)
     {
-        switch (_glm.CurrentLanguage)
+        switch (glm.CurrentLanguage)
         {
             case GameLanguageManager.SupportedLanguage.Chinese:
-                return TipInfo.texts_cn[index];
+                return tipInfo.texts_cn[index];
             case GameLanguageManager.SupportedLanguage.English:
-                return TipInfo.texts_en[index];
+                return tipInfo.texts_en[index];
             case GameLanguageManager.SupportedLanguage.Japanese:
-                return TipInfo.texts_jp[index];
+                return tipInfo.texts_jp[index];
         }
         return string.Empty;
     }
@@ -103,12 +103,7 @@ public class CQTipPanelManager : MonoBehaviour
         root.transform.Find("tip").GetChild(1).gameObject.SetActive(false);
         CQ.SaveGameDic("Level" + _lm.nowlevel + "TipUnlock", 1);
         // Sends one per-level analytics event plus one aggregate event.
-        _tdc.OnEvent(string.Concat(new object[]
-        {
-            "查看关卡",
-            _lm.nowlevel,
-            "提示"
-        }));
+        _tdc.OnEvent("查看关卡" + _lm.nowlevel + "提示");
         _tdc.OnEvent("查看关卡提示");
     }
 
@@ -119,16 +114,11 @@ public class CQTipPanelManager : MonoBehaviour
     {
         //strategy
         StrategyPanel.transform.GetChild(1).Find("tipImage").GetComponent<Image>().sprite = TipInfo.sprites;
-        StrategyPanel.transform.Find("tipText").GetComponent<Text>().text = TipsInCurrentLanguage(this.TipInfo,this._glm, index + 1);
+        StrategyPanel.transform.Find("tipText").GetComponent<Text>().text = TipsInCurrentLanguage(TipInfo, _glm, index + 1);
         StrategyPanel.SetActive(true);
         // The unlock is saved after displaying; later clicks skip the ad.
         CQ.SaveGameDic("Level" + _lm.nowlevel + "StrategyUnlock", 1);
-        _tdc.OnEvent(string.Concat(new object[]
-        {
-            "查看关卡",
-            _lm.nowlevel,
-            "攻略"
-        }));
+        _tdc.OnEvent("查看关卡" + _lm.nowlevel + "攻略");
         _tdc.OnEvent("查看关卡攻略");
     }
 
@@ -155,7 +145,7 @@ public class CQTipPanelManager : MonoBehaviour
                 if (root.transform.Find("tip").GetChild(1).gameObject.activeSelf)
                 {
                     //如果tip也没解锁，先提示玩家观看tip才可以观看攻略
-                    base.transform.Find("PromptPanel").gameObject.SetActive(true);
+                    transform.Find("PromptPanel").gameObject.SetActive(true);
                 }
                 else
                 {

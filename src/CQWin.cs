@@ -54,7 +54,7 @@ public class CQWin : NodeCompleteAction
         {
             winPending = false;
             // Re-runs OnComplete after StartDelay, once the blocking state is released.
-            Invoke("OnComplete", base.StartDelay);
+            Invoke("OnComplete", StartDelay);
         }
     }
 

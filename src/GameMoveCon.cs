@@ -34,14 +34,14 @@ public class GameMoveCon : MonoBehaviour
         {
             //废柴安卓
             //当长宽相等就取得是bjz=600
-            v = (float)Screen.height / (float)Screen.width;
+            v = (float)Screen.height / Screen.width;
 
         }
         else if (Screen.height > Screen.width)
         {
             //正常使用
 
-            v = (float)Screen.width / (float)Screen.height;
+            v = (float)Screen.width / Screen.height;
         }
         else
         {

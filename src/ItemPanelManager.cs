@@ -37,7 +37,6 @@ public class ItemPanelManager : MonoBehaviour
             for (int i = 1; i < Line.Length; i++)
             {
                 miaoshuList.Add(Line[i]);
-                string[] row = Line[i].Split('\t');
             }
         }
         Init();
@@ -124,7 +123,7 @@ public class ItemPanelManager : MonoBehaviour
             showRoot.GetChild(0).GetChild(0).GetComponent<UnityEngine.UI.Image>().sprite = CQ.instance.items[CQ.instance.GetItemIndexSpriteIndex(ret)];
             showRoot.GetChild(0).GetChild(1).GetComponent<UnityEngine.UI.Text>().text = miaoshuList[ret].Split('\t')[1];
             showRoot.GetChild(0).GetChild(5).GetChild(0).GetComponent<UnityEngine.UI.Text>().text = miaoshuList[ret].Split('\t')[0];
-            CQ.SaveGameDic("newItemislock" + CQ.instance.GetItemIndexSpriteIndex(ret).ToString(), 1);
+            CQ.SaveGameDic("newItemislock" + CQ.instance.GetItemIndexSpriteIndex(ret), 1);
             root.GetChild(ret + 1).GetChild(2).gameObject.SetActive(false);
             showRoot.gameObject.SetActive(true);
         }

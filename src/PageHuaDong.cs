@@ -209,7 +209,7 @@ public class PageHuaDong : MonoBehaviour
     private void JapaneseLanguagePages()
     {
         string[] regularNumber = { "一", "二", "三", "四", "五", "六", "七", "八", "九", "十" };
-        IndexGameObject.GetChild(0).GetComponent<Text>().text = "その" + (regularNumber[nowPage]);
+        IndexGameObject.GetChild(0).GetComponent<Text>().text = "その" + regularNumber[nowPage];
     }
 
 

@@ -4,6 +4,6 @@ using UnityEngine.UI;
 public class SetAlphaHitTestMinimumThreshold : MonoBehaviour {
     public float AlphaHitTestMinimumThreshold;
     void Start () {
-        transform.GetComponent<Image>().alphaHitTestMinimumThreshold = AlphaHitTestMinimumThreshold;
+        GetComponent<Image>().alphaHitTestMinimumThreshold = AlphaHitTestMinimumThreshold;
 	}
 }

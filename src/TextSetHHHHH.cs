@@ -9,7 +9,7 @@ public class TextSetHHHHH : MonoBehaviour
         // Sets the font and size on Start, overriding what the Text had in the scene.
         gameObject.GetComponent<Text>().font = Font.CreateDynamicFontFromOSFont("Arial", 50);
 
-        this.gameObject.GetComponent<Text>().fontSize = 50;
+        gameObject.GetComponent<Text>().fontSize = 50;
 
     }
     // Update is called once per frame

@@ -16,8 +16,8 @@ public class Xiajierxiedde:MonoBehaviour
     }
     private void Start()
     {
-        scale = new Vector3(transform.localScale.x, transform.localScale.y, transform.localScale.z);
-        pos = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z);
+        scale = transform.localScale;
+        pos = transform.localPosition;
     }
 
     private void Update()

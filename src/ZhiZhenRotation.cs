@@ -34,10 +34,10 @@ public class ZhiZhenRotation : MonoBehaviour
             ClickCount++;
             if (ClickCount == 8)
             {
-                TianKong.GetComponent<Image>().sprite = WanShang_TianKong;
-                Yun1.GetComponent<Image>().sprite = WanShang_Yun1;
-                Yun2.GetComponent<Image>().sprite = WanShang_Yun2;
-                YuanJing.GetComponent<Image>().sprite = WanShang_YuanJing;
+                TianKong.sprite = WanShang_TianKong;
+                Yun1.sprite = WanShang_Yun1;
+                Yun2.sprite = WanShang_Yun2;
+                YuanJing.sprite = WanShang_YuanJing;
 
                 Mengban.SetActive(true);
                 MuQin.SetActive(false);
