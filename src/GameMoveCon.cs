@@ -113,8 +113,6 @@ public class GameMoveCon : MonoBehaviour
                 gameRoot.DOLocalMoveX(bjz, speed).OnComplete(delegate() { onMove = false; });
                 leftBtn.SetActive(false);
                 rightBtn.SetActive(true);
-                leftBtn.SetActive(false);
-                rightBtn.SetActive(true);
                 break;
             case 1:
                 onMove = true;
@@ -149,8 +147,6 @@ public class GameMoveCon : MonoBehaviour
             case 0:
                 onMove = true;
                 gameRoot.DOLocalMoveX(bjz, t).OnComplete(delegate () { onMove = false; });
-                leftBtn.SetActive(false);
-                rightBtn.SetActive(true);
                 leftBtn.SetActive(false);
                 rightBtn.SetActive(true);
                 break;
