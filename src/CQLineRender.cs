@@ -16,7 +16,7 @@ public class CQLineRender : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
     public float wucha = 1f;
     public Vector2 toPoint;
 
-    bool isgs;
+    bool isDragging;
     Camera cam;
 
     public string sortLayer;
@@ -44,12 +44,12 @@ public class CQLineRender : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 
     void Update()
     {
-        if (isgs)
+        if (isDragging)
         {
-            Vector3 a = cam.ScreenToWorldPoint(Input.mousePosition);
+            Vector3 pointer = cam.ScreenToWorldPoint(Input.mousePosition);
             // Keeps the original z so the trail stays on its starting depth plane whatever the
             // camera projects.
-            line.transform.position = new Vector3(a.x,a.y,startpos.z);
+            line.transform.position = new Vector3(pointer.x,pointer.y,startpos.z);
         }
     }
 
@@ -58,7 +58,7 @@ public class CQLineRender : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
         // Drawing only starts while targetisSelf is active in the hierarchy, so the puzzle can
         // gate this interaction.
         if (!targetisSelf.activeInHierarchy) return;
-        isgs = true;
+        isDragging = true;
         line.gameObject.SetActive(true);
         line.Clear();
         // The trail is reparented here because toPoint is compared against its local position
@@ -68,7 +68,7 @@ public class CQLineRender : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 
     public void OnPointerUp(PointerEventData eventData)
     {
-        isgs = false;
+        isDragging = false;
         // wucha is the allowed distance in local units; with wucha 1 and toPoint (2,0), a release
         // at (2.5,0) succeeds.
         if (Vector2.Distance(line.transform.localPosition, toPoint) < wucha && ActionAfterFinish!=null)

@@ -4,11 +4,11 @@ using UnityEngine;
 public class CQPlayAudioClip : NodeCompleteAction
 {
     public AudioClip ac;
-    private AudioSource a;
+    private AudioSource audioSource;
 
     void Awake()
     {
-        a = gameObject.AddComponent<AudioSource>();
+        audioSource = gameObject.AddComponent<AudioSource>();
     }
 
     public override string GetTypeName()
@@ -17,12 +17,12 @@ public class CQPlayAudioClip : NodeCompleteAction
     }
 
     /// <summary>
-    /// Plays ac through a.
+    /// Plays ac through audioSource.
     /// </summary>
     public override void OnComplete()
     {
-        a.clip = ac;
-        a.Play();
+        audioSource.clip = ac;
+        audioSource.Play();
         FinishActing = true;
     }
 

@@ -14,7 +14,7 @@ public class CQtuozhuangToPoint : MonoBehaviour, IPointerDownHandler, IPointerUp
     public float wucha = 1f;
     public Vector2 toPoint;
 
-    bool isgs;
+    bool isDragging;
     Camera cam;
 
     void Start()
@@ -35,22 +35,22 @@ public class CQtuozhuangToPoint : MonoBehaviour, IPointerDownHandler, IPointerUp
 
     void Update()
     {
-        if (isgs)
+        if (isDragging)
         {
-            Vector3 a = cam.ScreenToWorldPoint(Input.mousePosition);
+            Vector3 pointer = cam.ScreenToWorldPoint(Input.mousePosition);
             // Keeps the starting z so dragging never changes the depth.
-            transform.position = new Vector3(a.x,a.y,startpos.z);
+            transform.position = new Vector3(pointer.x,pointer.y,startpos.z);
         }
     }
 
     public void OnPointerDown(PointerEventData eventData)
     {
-        isgs = true;
+        isDragging = true;
     }
 
     public void OnPointerUp(PointerEventData eventData)
     {
-        isgs = false;
+        isDragging = false;
         // Distance uses local x,y only; with wucha 1, a drop within 1 unit of toPoint succeeds.
         if (Vector2.Distance(transform.localPosition, toPoint) < wucha && ActionAfterFinish!=null)
         {

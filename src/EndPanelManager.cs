@@ -32,12 +32,12 @@ public class EndPanelManager : MonoBehaviour
     void Start()
     {
         // A trailing newline is trimmed first, so it adds no empty row and no slot.
-        string[] sp= ts.text.TrimEnd('\r', '\n').Split('\n');
-        if (sp.Length > 1)
+        string[] lines= ts.text.TrimEnd('\r', '\n').Split('\n');
+        if (lines.Length > 1)
         {
-            for (int i = 1; i < sp.Length; i++)
+            for (int i = 1; i < lines.Length; i++)
             {
-                miaoshuList.Add(sp[i]);
+                miaoshuList.Add(lines[i]);
             }
         }
 
@@ -51,17 +51,17 @@ public class EndPanelManager : MonoBehaviour
     void Init()
     {
         // Slot names are 0-based indices; Click parses them back.
-        for (int u = 0; u < miaoshuList.Count; u++)
+        for (int i = 0; i < miaoshuList.Count; i++)
         {
-            GameObject a = Instantiate(item, root);
-            a.name = u.ToString();
-            a.SetActive(true);
+            GameObject slot = Instantiate(item, root);
+            slot.name = i.ToString();
+            slot.SetActive(true);
         }
     }
 
     void CheckUpdate()
     {
-        // Child 0 of root is not a slot, so slot u sits at child u+1 and maps to ending i-1.
+        // Child 0 of root is not a slot, so slot i-1 sits at child i and maps to ending i-1.
         for (int i = 1; i <= miaoshuList.Count; i++)
         {
             if (CQ.checkKeyExist("endislock" + CQ.instance.GetEndIndexSpriteIndex(i-1)))
@@ -93,16 +93,16 @@ public class EndPanelManager : MonoBehaviour
     public void Click(Transform tr)
     {
         // The name must be an integer, as set in Init.
-        int nowInt = int.Parse(tr.name);
+        int index = int.Parse(tr.name);
 
         //ltrbutton
-        if(nowInt == 0)
+        if(index == 0)
         {
             showRoot.GetChild(0).GetChild(3).gameObject.SetActive(true);
             tipRoot.GetChild(0).GetChild(3).gameObject.SetActive(true);
             showRoot.GetChild(0).GetChild(4).gameObject.SetActive(false);
             tipRoot.GetChild(0).GetChild(4).gameObject.SetActive(false);
-        }else if(nowInt == (root.childCount - 2))
+        }else if(index == (root.childCount - 2))
         {
             showRoot.GetChild(0).GetChild(3).gameObject.SetActive(false);
             tipRoot.GetChild(0).GetChild(3).gameObject.SetActive(false);
@@ -118,23 +118,23 @@ public class EndPanelManager : MonoBehaviour
         }
 
         //showlike
-        if (CQ.checkKeyExist("endislock" + CQ.instance.GetEndIndexSpriteIndex(nowInt)))
+        if (CQ.checkKeyExist("endislock" + CQ.instance.GetEndIndexSpriteIndex(index)))
         {
-            showRoot.GetChild(0).GetChild(0).GetComponent<Image>().sprite = CQ.instance.ends[CQ.instance.GetEndIndexSpriteIndex(nowInt)];
-            showRoot.GetChild(0).GetChild(1).GetComponent<Text>().text = miaoshuList[nowInt].Split('\t')[1];
-            showRoot.GetChild(0).GetChild(5).GetChild(0).GetComponent<Text>().text = miaoshuList[nowInt].Split('\t')[0];
+            showRoot.GetChild(0).GetChild(0).GetComponent<Image>().sprite = CQ.instance.ends[CQ.instance.GetEndIndexSpriteIndex(index)];
+            showRoot.GetChild(0).GetChild(1).GetComponent<Text>().text = miaoshuList[index].Split('\t')[1];
+            showRoot.GetChild(0).GetChild(5).GetChild(0).GetComponent<Text>().text = miaoshuList[index].Split('\t')[0];
             showRoot.gameObject.SetActive(true);
             // Opening an unlocked ending clears its new badge.
-            CQ.SaveGameDic("newendislock" + CQ.instance.GetEndIndexSpriteIndex(nowInt), 1);
-            root.GetChild(nowInt + 1).GetChild(2).gameObject.SetActive(false);
+            CQ.SaveGameDic("newendislock" + CQ.instance.GetEndIndexSpriteIndex(index), 1);
+            root.GetChild(index + 1).GetChild(2).gameObject.SetActive(false);
         }
         else
         {
             // Ending tips are keyed by slot index, not by the sprite index used for endislock.
-            if (CQ.checkKeyExist("endTipIsUnlock" + nowInt) && CQ.LoadGameData("endTipIsUnlock" + nowInt) == 1)
+            if (CQ.checkKeyExist("endTipIsUnlock" + index) && CQ.LoadGameData("endTipIsUnlock" + index) == 1)
             {
                 tipRoot.GetChild(0).GetChild(5).gameObject.SetActive(false);
-                tipRoot.GetChild(0).GetChild(1).GetComponent<Text>().text = "提示:\n" + miaoshuList[nowInt].Split('\t')[4];
+                tipRoot.GetChild(0).GetChild(1).GetComponent<Text>().text = "提示:\n" + miaoshuList[index].Split('\t')[4];
             }
             else
             {
@@ -144,7 +144,7 @@ public class EndPanelManager : MonoBehaviour
             tipRoot.gameObject.SetActive(true);
         }
         cni.CheckNew();
-        NowIndex = nowInt;
+        NowIndex = index;
     }
     public void LeftOrRightArrow(int direction)
     {

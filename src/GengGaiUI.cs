@@ -5,35 +5,35 @@ public class GengGaiUI : MonoBehaviour
 {
     void OnEnable()
     {
-        GameObject go2 = GameObject.Find("UICanvas").transform.GetChild(1).GetChild(1).GetChild(4).GetChild(7).gameObject;
-        go2.SetActive(true);
-        GameObject go1 = GameObject.Find("SceneCanvas").transform.GetChild(1).GetChild(0).GetChild(1).GetChild(1).GetChild(0).gameObject;
-        if (go2.GetComponent<ActivationAction>().ActivateGos.Count == 0)
+        GameObject button = GameObject.Find("UICanvas").transform.GetChild(1).GetChild(1).GetChild(4).GetChild(7).gameObject;
+        button.SetActive(true);
+        GameObject levelTarget = GameObject.Find("SceneCanvas").transform.GetChild(1).GetChild(0).GetChild(1).GetChild(1).GetChild(0).gameObject;
+        if (button.GetComponent<ActivationAction>().ActivateGos.Count == 0)
         {
-            go2.GetComponent<ActivationAction>().ActivateGos.Add(go1);
+            button.GetComponent<ActivationAction>().ActivateGos.Add(levelTarget);
         }
         else
         {
-            go2.GetComponent<ActivationAction>().ActivateGos[0] = go1;
+            button.GetComponent<ActivationAction>().ActivateGos[0] = levelTarget;
         }
-        if (go2.GetComponent<ActivationAction>().DeactivateGos.Count == 0)
+        if (button.GetComponent<ActivationAction>().DeactivateGos.Count == 0)
         {
-            go2.GetComponent<ActivationAction>().DeactivateGos.Add(go2);
-            go2.GetComponent<ActivationAction>().DeactivateGos.Add(go1);
+            button.GetComponent<ActivationAction>().DeactivateGos.Add(button);
+            button.GetComponent<ActivationAction>().DeactivateGos.Add(levelTarget);
         }
         else
         {
-            go2.GetComponent<ActivationAction>().DeactivateGos[0] = go2;
-            go2.GetComponent<ActivationAction>().DeactivateGos[1] = go1;
+            button.GetComponent<ActivationAction>().DeactivateGos[0] = button;
+            button.GetComponent<ActivationAction>().DeactivateGos[1] = levelTarget;
         }
     }
 
     private void OnDestroy()
     {
-        GameObject go2 = GameObject.Find("UICanvas").transform.GetChild(1).GetChild(1).GetChild(4).GetChild(7).gameObject;
-        if (!go2.active && CQ.LoadGameData("level24Cleared", 0) == 0)
+        GameObject button = GameObject.Find("UICanvas").transform.GetChild(1).GetChild(1).GetChild(4).GetChild(7).gameObject;
+        if (!button.active && CQ.LoadGameData("level24Cleared", 0) == 0)
         {
-            go2.SetActive(true);
+            button.SetActive(true);
         }
     }
 }

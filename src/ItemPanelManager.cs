@@ -31,12 +31,12 @@ public class ItemPanelManager : MonoBehaviour
         instance = this;
         // Row 0 of the text asset is a header and is skipped; each later row is tab-separated,
         // column 0 the name, 1 the description, 4 the hint.
-        string[] Line = ts.text.TrimEnd('\r', '\n').Split('\n');
-        if (Line.Length > 1)
+        string[] lines = ts.text.TrimEnd('\r', '\n').Split('\n');
+        if (lines.Length > 1)
         {
-            for (int i = 1; i < Line.Length; i++)
+            for (int i = 1; i < lines.Length; i++)
             {
-                miaoshuList.Add(Line[i]);
+                miaoshuList.Add(lines[i]);
             }
         }
         Init();
@@ -51,9 +51,9 @@ public class ItemPanelManager : MonoBehaviour
         for (int i = 0; i < miaoshuList.Count; i++)
         {
             //实例化
-            GameObject g = Instantiate(item, root);
-            g.name = i + "";
-            g.SetActive(true);
+            GameObject slot = Instantiate(item, root);
+            slot.name = i + "";
+            slot.SetActive(true);
         }
     }
     /// <summary>
@@ -93,16 +93,16 @@ public class ItemPanelManager : MonoBehaviour
     }
     public void Click(Transform tr)
     {
-        int ret = int.Parse(tr.name);
-        NowIndex = ret;
-        if (ret == 0)
+        int index = int.Parse(tr.name);
+        NowIndex = index;
+        if (index == 0)
         {
             showRoot.GetChild(0).GetChild(3).gameObject.SetActive(true);
             tipRoot.GetChild(0).GetChild(3).gameObject.SetActive(true);
             showRoot.GetChild(0).GetChild(4).gameObject.SetActive(false);
             tipRoot.GetChild(0).GetChild(4).gameObject.SetActive(false);
         }
-        else if (ret == root.childCount - 2)
+        else if (index == root.childCount - 2)
         {
             showRoot.GetChild(0).GetChild(3).gameObject.SetActive(false);
             tipRoot.GetChild(0).GetChild(3).gameObject.SetActive(false);
@@ -117,19 +117,19 @@ public class ItemPanelManager : MonoBehaviour
             tipRoot.GetChild(0).GetChild(4).gameObject.SetActive(true);
         }
         // The unlock flag, the sprite and the new flag all use the sprite index mapped from the slot.
-        if (CQ.LoadGameData("itemislock" + CQ.instance.GetItemIndexSpriteIndex(ret), 0) == 1)
+        if (CQ.LoadGameData("itemislock" + CQ.instance.GetItemIndexSpriteIndex(index), 0) == 1)
         {
             //说明物品解锁
-            showRoot.GetChild(0).GetChild(0).GetComponent<UnityEngine.UI.Image>().sprite = CQ.instance.items[CQ.instance.GetItemIndexSpriteIndex(ret)];
-            showRoot.GetChild(0).GetChild(1).GetComponent<UnityEngine.UI.Text>().text = miaoshuList[ret].Split('\t')[1];
-            showRoot.GetChild(0).GetChild(5).GetChild(0).GetComponent<UnityEngine.UI.Text>().text = miaoshuList[ret].Split('\t')[0];
-            CQ.SaveGameDic("newItemislock" + CQ.instance.GetItemIndexSpriteIndex(ret), 1);
-            root.GetChild(ret + 1).GetChild(2).gameObject.SetActive(false);
+            showRoot.GetChild(0).GetChild(0).GetComponent<UnityEngine.UI.Image>().sprite = CQ.instance.items[CQ.instance.GetItemIndexSpriteIndex(index)];
+            showRoot.GetChild(0).GetChild(1).GetComponent<UnityEngine.UI.Text>().text = miaoshuList[index].Split('\t')[1];
+            showRoot.GetChild(0).GetChild(5).GetChild(0).GetComponent<UnityEngine.UI.Text>().text = miaoshuList[index].Split('\t')[0];
+            CQ.SaveGameDic("newItemislock" + CQ.instance.GetItemIndexSpriteIndex(index), 1);
+            root.GetChild(index + 1).GetChild(2).gameObject.SetActive(false);
             showRoot.gameObject.SetActive(true);
         }
         else
         {
-            if (CQ.checkKeyExist("itemTipIsUnlock" + ret) && CQ.LoadGameData("itemTipIsUnlock" + ret) == 1)
+            if (CQ.checkKeyExist("itemTipIsUnlock" + index) && CQ.LoadGameData("itemTipIsUnlock" + index) == 1)
             {
                 tipRoot.GetChild(0).GetChild(1).GetComponent<UnityEngine.UI.Text>().text = "提示:\n" + miaoshuList[NowIndex].Split('\t')[4];
                 tipRoot.GetChild(0).GetChild(5).gameObject.SetActive(false);

@@ -53,15 +53,15 @@ public class PageHuaDong : MonoBehaviour
         {
             // Five levels per page, e.g. level 7 is page 1; only a one-page difference is caught
             // up, larger gaps leave the page unchanged.
-            int level1 = (_lm.nowlevel - 1) / 5;
+            int levelPage = (_lm.nowlevel - 1) / 5;
             Debug.Log("now page : " + nowPage);
 
-            int m = level1 - nowPage;
-            if (m == -1)
+            int pageDifference = levelPage - nowPage;
+            if (pageDifference == -1)
             {
                 Right();
             }
-            else if (m == 1)
+            else if (pageDifference == 1)
             {
                 Left();
             }
@@ -80,22 +80,22 @@ public class PageHuaDong : MonoBehaviour
         Observable.EveryUpdate().Where(_ => !EndPanel.activeSelf && !ItemPanel.activeSelf && !SetPanel.activeSelf && !AboutPanel.activeSelf && !transform.parent.GetChild(1).gameObject.activeSelf && transform.parent.parent.gameObject.activeSelf && Input.GetMouseButtonDown(0))
             .Subscribe(n =>
             {
-                Vector2 pos1 = Input.mousePosition;
-                float time1 = Time.time;
+                Vector2 pressPosition = Input.mousePosition;
+                float pressTime = Time.time;
 
-                float deltaX = UICamera.ScreenToWorldPoint(Input.mousePosition).x;
+                float lastX = UICamera.ScreenToWorldPoint(Input.mousePosition).x;
                 Image[] raycastTargets = Array.FindAll(transform.GetComponentsInChildren<Image>(), i => i.raycastTarget);
 
                 // Follows the pointer each frame by the world-space x change since the last frame
                 // until release or an overlay opens.
-                var observer = Observable.EveryUpdate().Where(_ => !Input.GetMouseButtonUp(0) && !EndPanel.activeSelf && !ItemPanel.activeSelf && !SetPanel.activeSelf && !AboutPanel.activeSelf && !StartPanel.activeSelf && !transform.parent.GetChild(1).gameObject.activeSelf && transform.parent.parent.gameObject.activeSelf)
+                var drag = Observable.EveryUpdate().Where(_ => !Input.GetMouseButtonUp(0) && !EndPanel.activeSelf && !ItemPanel.activeSelf && !SetPanel.activeSelf && !AboutPanel.activeSelf && !StartPanel.activeSelf && !transform.parent.GetChild(1).gameObject.activeSelf && transform.parent.parent.gameObject.activeSelf)
                     .Subscribe(__ =>
                     {
                         //移动
-                        if (deltaX != UICamera.ScreenToWorldPoint(Input.mousePosition).x)
+                        if (lastX != UICamera.ScreenToWorldPoint(Input.mousePosition).x)
                         {
-                            transform.GetChild(nowPage).position = new Vector2(transform.GetChild(nowPage).position.x + UICamera.ScreenToWorldPoint(Input.mousePosition).x - deltaX, transform.GetChild(nowPage).position.y);
-                            deltaX = UICamera.ScreenToWorldPoint(Input.mousePosition).x;
+                            transform.GetChild(nowPage).position = new Vector2(transform.GetChild(nowPage).position.x + UICamera.ScreenToWorldPoint(Input.mousePosition).x - lastX, transform.GetChild(nowPage).position.y);
+                            lastX = UICamera.ScreenToWorldPoint(Input.mousePosition).x;
 
                             // Dragged pages stop taking raycasts until the release, so the release
                             // does not click a button under the finger.
@@ -108,15 +108,15 @@ public class PageHuaDong : MonoBehaviour
 
                 Observable.EveryUpdate().Where(_ => Input.GetMouseButtonUp(0)).Take(1).Subscribe(m =>
                 {
-                    observer.Dispose();
+                    drag.Dispose();
 
                     // A swipe counts only if it is longer than l pixels and under 0.5 s; anything
                     // else snaps the page back.
-                    if (Vector2.Distance(pos1, Input.mousePosition) > l && Time.time - time1 < 0.5f)
+                    if (Vector2.Distance(pressPosition, Input.mousePosition) > l && Time.time - pressTime < 0.5f)
                     {
                         // Dragging right moves to the previous page (Right), dragging left to the
                         // next (Left).
-                        if (Input.mousePosition.x > pos1.x)
+                        if (Input.mousePosition.x > pressPosition.x)
                         {
                             MoveAction(true);
                         }

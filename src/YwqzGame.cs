@@ -19,19 +19,19 @@ public class YwqzGame : MonoBehaviour
     public GameObject g4;
     public GameObject g5;
     public bool isOver = false;
-    private GameObject t;
+    private GameObject timer;
     public GameObject nextgo;
-    private bool isgw=false;
+    private bool targetAppeared=false;
     void Start()
     {
         UpdateSliderShow();
-        t = new GameObject("t");
+        timer = new GameObject("t");
     }
 
 
     private void OnDestroy()
     {
-        Destroy(t);
+        Destroy(timer);
     }
     public void ClickBtn()
     {
@@ -103,8 +103,8 @@ public class YwqzGame : MonoBehaviour
         g1.SetActive(false);
         g2.SetActive(true);
 
-        // t is an invisible object moved only to run a 0.5 s timer that re-enables taps.
-        t.transform.DOLocalMoveX(1, 0.5f).OnComplete(delegate ()
+        // timer is an invisible object, moved only to wait 0.5 s before taps are taken again.
+        timer.transform.DOLocalMoveX(1, 0.5f).OnComplete(delegate ()
        {
            g2.SetActive(false);
            g1.SetActive(true);
@@ -120,7 +120,7 @@ public class YwqzGame : MonoBehaviour
         g4.SetActive(false);
         g2.SetActive(true);
 
-        t.transform.DOLocalMoveX(1, 0.5f).OnComplete(delegate ()
+        timer.transform.DOLocalMoveX(1, 0.5f).OnComplete(delegate ()
         {
             g2.SetActive(false);
             g4.SetActive(true);
@@ -144,9 +144,9 @@ public class YwqzGame : MonoBehaviour
                 jdv -= Time.deltaTime / 10;
                 // Runs once when target first appears with progress above 0: resets the bar and
                 // swaps to g4.
-                if (target.activeSelf && !isgw)
+                if (target.activeSelf && !targetAppeared)
                 {
-                    isgw = true;
+                    targetAppeared = true;
                     iscan = true;
 
                     // Clears every DOTween tween in the game, not only this minigame's.
