@@ -11,7 +11,7 @@ public class TongJiShuZhi : MonoBehaviour
 
     void OnEnable(){
         count++;
-        tt.text = count.ToString() + "/6";
+        tt.text = count + "/6";
         if (count == 6)
         {
            
